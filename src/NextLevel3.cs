@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class NextLevel3 : MonoBehaviour
+{
+    void OnTriggerEnter2D(Collider2D other)
+    {
+        if (other.tag == "Player")
+        {
+            // Same target and spawn point as NextLevel2.
+            GlobalData.Instance.playerX = -8.9f;
+            GlobalData.Instance.playerY = 1.48f;
+            SceneManager.LoadScene(2);
+            GlobalData.Instance.currentScene = 2;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Platform : MonoBehaviour
+{
+    public float rotationSpeed = 0.04f;
+
+    void Update()
+    {
+        // Degrees per frame around z, so the spin rate depends on frame rate.
+        gameObject.transform.Rotate(new Vector3(0, 0f, 1f), rotationSpeed);
+    }
+}
