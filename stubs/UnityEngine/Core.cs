@@ -167,14 +167,7 @@ namespace UnityEngine
         public static void Frame()
         {
             time += 1.0 / 60;
-            foreach (MonoBehaviour behaviour in Behaviours())
-            {
-                if (!behaviour.started)
-                {
-                    behaviour.started = true;
-                    behaviour.Call("Start");
-                }
-            }
+            StartAll();
             foreach (MonoBehaviour behaviour in Behaviours())
             {
                 behaviour.Call("Update");
@@ -190,6 +183,18 @@ namespace UnityEngine
             DestroyNow();
             SceneManager.LoadPending();
             Input.pressed.Clear();
+        }
+
+        internal static void StartAll()
+        {
+            foreach (MonoBehaviour behaviour in Behaviours())
+            {
+                if (!behaviour.started)
+                {
+                    behaviour.started = true;
+                    behaviour.Call("Start");
+                }
+            }
         }
 
         internal static void DestroyNow()
@@ -303,7 +308,8 @@ namespace UnityEngine.SceneManagement
         }
 
         /// <summary>
-        /// Host: every object not kept by DontDestroyOnLoad goes, then the scene's objects are created.
+        /// Host: every object not kept by DontDestroyOnLoad goes, then the scene's objects are created
+        /// and started, so that none is seen before its Start.
         /// </summary>
         public static void LoadPending()
         {
@@ -315,6 +321,7 @@ namespace UnityEngine.SceneManagement
             pending = -1;
             Engine.objects.RemoveAll(o => !o.kept);
             scenes[active.buildIndex].create();
+            Engine.StartAll();
             Engine.DestroyNow();
         }
 
