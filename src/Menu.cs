@@ -110,11 +110,11 @@ public class Menu : MonoBehaviour
             GlobalData.Instance.currentScene = PlayerPrefs.GetInt("currentScene", 0);
             GlobalData.Instance.playerX = PlayerPrefs.GetFloat("playerX", 0);
             GlobalData.Instance.playerY = PlayerPrefs.GetFloat("playerY", 0);
-            // Compared to lowercase "true", while Save writes "True", so a saved value always
-            // loads as false.
-            GlobalData.Instance.isStart = PlayerPrefs.GetString("isStart", "true").Equals("true");
+            // Save writes "True" or "False"; parsed without regard to case.
+            GlobalData.Instance.isStart = bool.Parse(PlayerPrefs.GetString("isStart", "true"));
 
-            // Loaded names are appended to the current list without clearing it first.
+            // The saved names replace the list in memory.
+            GlobalData.Instance.destroyedCoins.Clear();
             int count = PlayerPrefs.GetInt("destroyedCoinsCount", 0);
             for (int i = 0; i < count; i++)
             {
