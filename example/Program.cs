@@ -115,7 +115,11 @@ public static class Game
         }
         for (int i = 0; i < frames; i++)
         {
-            Engine.Frame();
+            if (Engine.Frame())
+            {
+                // The scene loaded at the end of that frame starts and updates in the next.
+                Engine.Frame();
+            }
         }
         return Application.quitRequested ? "quit\n" : "";
     }

@@ -158,16 +158,23 @@ namespace UnityEngine
         public static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Object> destroyed = new List<Object>();
         internal static readonly List<(MonoBehaviour behaviour, string method, double time)> invokes = new List<(MonoBehaviour, string, double)>();
-        public static double time;
+        internal static double time;
 
         /// <summary>
         /// One frame, 1/60 s: Start for each behaviour not yet started, Update for each, the Invokes
-        /// now due, the Destroys, then a pending scene load.
+        /// now due, the Destroys, then a pending scene load; true when a scene was loaded.
         /// </summary>
-        public static void Frame()
+        public static bool Frame()
         {
             time += 1.0 / 60;
-            StartAll();
+            foreach (MonoBehaviour behaviour in Behaviours())
+            {
+                if (!behaviour.started)
+                {
+                    behaviour.started = true;
+                    behaviour.Call("Start");
+                }
+            }
             foreach (MonoBehaviour behaviour in Behaviours())
             {
                 behaviour.Call("Update");
@@ -181,20 +188,8 @@ namespace UnityEngine
                 }
             }
             DestroyNow();
-            SceneManager.LoadPending();
             Input.pressed.Clear();
-        }
-
-        internal static void StartAll()
-        {
-            foreach (MonoBehaviour behaviour in Behaviours())
-            {
-                if (!behaviour.started)
-                {
-                    behaviour.started = true;
-                    behaviour.Call("Start");
-                }
-            }
+            return SceneManager.LoadPending();
         }
 
         internal static void DestroyNow()
@@ -308,21 +303,21 @@ namespace UnityEngine.SceneManagement
         }
 
         /// <summary>
-        /// Host: every object not kept by DontDestroyOnLoad goes, then the scene's objects are created
-        /// and started, so that none is seen before its Start.
+        /// Host: every object not kept by DontDestroyOnLoad goes, then the scene's objects are created;
+        /// true when a scene was loaded.
         /// </summary>
-        public static void LoadPending()
+        public static bool LoadPending()
         {
             if (pending < 0)
             {
-                return;
+                return false;
             }
             active = new Scene { buildIndex = pending, name = scenes[pending].name };
             pending = -1;
             Engine.objects.RemoveAll(o => !o.kept);
             scenes[active.buildIndex].create();
-            Engine.StartAll();
             Engine.DestroyNow();
+            return true;
         }
 
         internal static void Reset()
