@@ -140,7 +140,11 @@ public static class Game
         Scene scene = SceneManager.GetActiveScene();
         text.AppendLine("scene " + scene.buildIndex + " " + scene.name);
         IEnumerable<string> data = typeof(GlobalData).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
-            .Select(field => field.Name + " " + (field.GetValue(GlobalData.Instance) is List<string> list ? "[" + string.Join(" ", list) + "]" : field.GetValue(GlobalData.Instance)));
+            .Select(field => field.GetValue(GlobalData.Instance) switch
+            {
+                List<string> list => field.Name + " [" + string.Join(" ", list) + "]",
+                var value => field.Name + " " + value,
+            });
         text.AppendLine("GlobalData: " + string.Join(", ", data));
         foreach (GameObject obj in Engine.objects)
         {

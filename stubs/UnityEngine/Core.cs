@@ -29,7 +29,6 @@ namespace UnityEngine
     public class GameObject : Object
     {
         public string tag = "Untagged";
-        public int layer;
         public Transform transform;
         internal bool kept;
         internal readonly List<Component> components = new List<Component>();
