@@ -57,7 +57,6 @@ public static class Game
         int frames = 1;
         try
         {
-            GameObject player = GameObject.Find("Player");
             switch (words[0])
             {
                 case "show":
@@ -67,7 +66,7 @@ public static class Game
                     return "";
                 case "ground":
                     groundOn = OnOff(words[1]);
-                    if (player != null)
+                    if (GameObject.Find("Player") is GameObject player)
                     {
                         SetGround(player);
                     }
