@@ -15,11 +15,11 @@ public class CameraMovements : MonoBehaviour
         // The two screen corners in world space give the visible area at the current zoom, so the
         // limits hold for any resolution.
         Vector2 screenOriginInWorldPoint = gameCamera.ScreenToWorldPoint(new Vector3(0f, 0f, gameCamera.nearClipPlane));
-        Vector2 screenBottomRightInWorldPoint = gameCamera.ScreenToWorldPoint(new Vector3(gameCamera.pixelWidth, gameCamera.pixelHeight, gameCamera.nearClipPlane));
+        Vector2 screenTopRightInWorldPoint = gameCamera.ScreenToWorldPoint(new Vector3(gameCamera.pixelWidth, gameCamera.pixelHeight, gameCamera.nearClipPlane));
 
         // Half extents: a view spanning 10 world units wide gives 5 either side of the player.
-        float halfCameraWidthinWorldPoint = (screenBottomRightInWorldPoint.x - screenOriginInWorldPoint.x) / 2f;
-        float halfCameraHeightinWorldPoint = (screenBottomRightInWorldPoint.y - screenOriginInWorldPoint.y) / 2f;
+        float halfCameraWidthinWorldPoint = (screenTopRightInWorldPoint.x - screenOriginInWorldPoint.x) / 2f;
+        float halfCameraHeightinWorldPoint = (screenTopRightInWorldPoint.y - screenOriginInWorldPoint.y) / 2f;
 
         float cameraLeftPointInWorld = player.transform.position.x - halfCameraWidthinWorldPoint;
         float cameraTopPointInWorld = player.transform.position.y + halfCameraHeightinWorldPoint;
