@@ -7,6 +7,6 @@ public class Platform : MonoBehaviour
     void Update()
     {
         // Degrees per frame around z, so the spin rate depends on frame rate.
-        gameObject.transform.Rotate(new Vector3(0, 0f, 1f), rotationSpeed);
+        gameObject.transform.Rotate(Vector3.forward, rotationSpeed);
     }
 }

@@ -39,6 +39,8 @@ namespace UnityEngine
         public float y;
         public float z;
 
+        public static Vector3 forward => new Vector3(0, 0, 1);
+
         public Vector3(float x, float y, float z)
         {
             this.x = x;
